@@ -1,0 +1,74 @@
+/*
+ * Builds C1Thickness values from shorthand forms that take one, two or four lengths, and parses
+ * the same shorthand from text.
+ */
+using System;
+using System.Collections.Generic;
+
+namespace C1.Blazor.Core
+{
+    internal static class ThicknessEx
+    {
+        public static C1Thickness Create(double uniformLength)
+        {
+            return Create(uniformLength, uniformLength, uniformLength, uniformLength);
+        }
+
+        /// <summary>
+        /// horizontal fills left and right, and vertical fills top and bottom.
+        /// </summary>
+        public static C1Thickness Create(double horizontal, double vertical)
+        {
+            return Create(horizontal, vertical, horizontal, vertical);
+        }
+
+        public static C1Thickness Create(double left, double top, double right, double bottom)
+        {
+            return new C1Thickness(left, top, right, bottom);
+        }
+
+        public static bool Equals(C1Thickness thickness1, C1Thickness thickness2)
+        {
+            return thickness1 == thickness2;
+        }
+
+        /// <summary>
+        /// Splits on commas and spaces and silently drops tokens that do not parse, including the
+        /// empty ones left by ", ". For example, "4, 8" yields 4 and 8, giving left/right 4 and
+        /// top/bottom 8. One, two or four numbers succeed. Null text or any other count returns
+        /// false with a zero thickness in cellPadding. Parsing uses the current culture.
+        /// </summary>
+        internal static bool TryParse(string text, out C1Thickness cellPadding)
+        {
+            var tokens = text?.Split(',', ' ');
+            if (tokens != null)
+            {
+                var padds = new List<double>();
+
+                foreach (var token in tokens)
+                {
+                    if (double.TryParse(token, out var padding))
+                    {
+                        padds.Add(padding);
+                    }
+                }
+
+                switch (padds.Count)
+                {
+                    case 1:
+                        cellPadding = Create(padds[0]);
+                        return true;
+                    case 2:
+                        cellPadding = Create(padds[0], padds[1]);
+                        return true;
+                    case 4:
+                        cellPadding = Create(padds[0], padds[1], padds[2], padds[3]);
+                        return true;
+                }
+            }
+
+            cellPadding = Create(0);
+            return false;
+        }
+    }
+}
