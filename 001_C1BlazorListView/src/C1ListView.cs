@@ -227,7 +227,7 @@ namespace C1.Blazor.ListView
         {
             get
             {
-                if (ItemStyle?.Height is C1StyleLength l && l.Unit == C1StyleLengthUnit.Px && l.Kind == C1StyleLengthKind.Length)
+                if (ItemStyle?.Height is C1StyleLength l && l.Unit == C1StyleLengthUnit.PX && l.Kind == C1StyleLengthKind.Length)
                 {
                     return l.Value;
                 }

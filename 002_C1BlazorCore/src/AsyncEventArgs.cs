@@ -41,4 +41,60 @@ namespace C1.Blazor.Core
 
         internal event EventHandler Completed;
     }
+
+    /// <summary>
+    /// Counts the deferrals handed out for one event and completes its task once all of them are
+    /// complete.
+    /// </summary>
+    public sealed class AsyncEventArgsDeferralsAwaiter
+    {
+        private readonly object _lock = new object();
+        private int _pending;
+        private TaskCompletionSource<bool> _allCompleted;
+
+        internal AsyncEventArgsDeferralsAwaiter()
+        {
+        }
+
+        internal AsyncEventArgsDeferral GetDeferral()
+        {
+            var deferral = new AsyncEventArgsDeferral();
+            lock (_lock)
+            {
+                _pending++;
+            }
+            deferral.Completed += OnDeferralCompleted;
+            return deferral;
+        }
+
+        /// <summary>
+        /// Completes at once when no deferral is pending.
+        /// </summary>
+        internal Task WaitDeferralsAsync()
+        {
+            lock (_lock)
+            {
+                if (_pending == 0)
+                    return Task.CompletedTask;
+                _allCompleted ??= new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+                return _allCompleted.Task;
+            }
+        }
+
+        private void OnDeferralCompleted(object sender, EventArgs e)
+        {
+            // A deferral counts once, however often Complete is called on it.
+            ((AsyncEventArgsDeferral)sender).Completed -= OnDeferralCompleted;
+            TaskCompletionSource<bool> allCompleted = null;
+            lock (_lock)
+            {
+                if (--_pending == 0)
+                {
+                    allCompleted = _allCompleted;
+                    _allCompleted = null;
+                }
+            }
+            allCompleted?.TrySetResult(true);
+        }
+    }
 }

@@ -7,7 +7,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace C1.Blazor.Core
 {
-    public abstract class C1Behavior<T> : ComponentBase
+    public abstract class C1Behavior<T> : ComponentBase, System.IDisposable
         where T : ComponentBase
     {
         /// <summary>

@@ -2,6 +2,13 @@ using System;
 
 namespace C1.Blazor.Core
 {
+    /// <summary>
+    /// Marks an object that owns dependency property values; DependencyProperty keys its values and bindings by it.
+    /// </summary>
+    public interface IDependencyObject
+    {
+    }
+
     internal enum BindingMode
     {
         OneTime,
