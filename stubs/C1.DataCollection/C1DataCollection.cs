@@ -31,9 +31,9 @@ namespace C1.DataCollection
         }
 
         /// <summary>
-        /// Fetches the next items; an empty answer means no more will come.
+        /// Fetches the next items, and says whether more may come after them.
         /// </summary>
-        public Func<Task<IEnumerable<T>>> MoreItemsLoader { get; set; }
+        public Func<Task<(IEnumerable<T> Items, bool HasMore)>> MoreItemsLoader { get; set; }
 
         public override int Count => _groups?.Count ?? _items.Count;
 
@@ -69,13 +69,19 @@ namespace C1.DataCollection
         private async Task LoadAsync()
         {
             await Task.Yield();
-            var items = (await MoreItemsLoader()).ToList();
-            _noMoreItems = items.Count == 0;
+            var (next, hasMore) = await MoreItemsLoader();
+            var items = next.ToList();
+            _noMoreItems = !hasMore;
             if (items.Count > 0)
             {
                 int index = _items.Count;
                 _items.AddRange(items);
                 OnItemsChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, items, index));
+            }
+            else
+            {
+                // Nothing was added, yet a view may have to drop its loading row.
+                OnReset();
             }
         }
 
