@@ -115,9 +115,10 @@ namespace C1.DataCollection
         private void Regroup()
         {
             _groups = new List<DataCollectionGroup<T>>();
+            var names = _groupPath.Split('.');
             foreach (var item in _items)
             {
-                var key = _groupPath.Split('.').Aggregate((object)item, (o, name) => o?.GetType().GetProperty(name)?.GetValue(o));
+                var key = names.Aggregate((object)item, (o, name) => o?.GetType().GetProperty(name)?.GetValue(o));
                 var group = _groups.FirstOrDefault(g => Equals(g.Group, key));
                 if (group == null)
                     _groups.Add(group = new DataCollectionGroup<T>(key));
