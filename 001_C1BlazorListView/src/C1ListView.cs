@@ -321,11 +321,11 @@ namespace C1.Blazor.ListView
                     }
                     if (Selection != null)
                     {
-                        if (e.NewStartingIndex + e.NewItems.Count < Selection.Row)
+                        if (e.NewStartingIndex <= Selection.Row)
                         {
                             await SelectAsync(new ListViewItemRange(Selection.Row + e.NewItems.Count, Selection.Row2 + e.NewItems.Count));
                         }
-                        else if (e.NewStartingIndex < Selection.Row2)
+                        else if (e.NewStartingIndex <= Selection.Row2)
                         {
                             await SelectAsync(null);
                         }

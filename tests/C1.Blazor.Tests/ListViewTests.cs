@@ -216,12 +216,16 @@ namespace C1.Blazor.Tests
             cut.WaitForAssertion(() => Assert.Equal("New|Person 0|Person 1|Person 2", Texts(cut)));
             Assert.Equal(new ListViewItemRange(3), cut.Instance.Selection);
 
+            await cut.InvokeAsync(() => source.Insert(3, new Person { Name = "Mid" }));
+            cut.WaitForAssertion(() => Assert.Equal("New|Person 0|Person 1|Mid|Person 2", Texts(cut)));
+            Assert.Equal(new ListViewItemRange(4), cut.Instance.Selection);
+
             await cut.InvokeAsync(() => source.Add(new Person { Name = "Last" }));
-            cut.WaitForAssertion(() => Assert.Equal(5, Rows(cut).Count));
-            Assert.Equal(new ListViewItemRange(3), cut.Instance.Selection);
+            cut.WaitForAssertion(() => Assert.Equal(6, Rows(cut).Count));
+            Assert.Equal(new ListViewItemRange(4), cut.Instance.Selection);
 
             await cut.InvokeAsync(() => source.RemoveAt(0));
-            cut.WaitForAssertion(() => Assert.Equal("Person 0|Person 1|Person 2|Last", Texts(cut)));
+            cut.WaitForAssertion(() => Assert.Equal("Person 0|Person 1|Mid|Person 2|Last", Texts(cut)));
             Assert.Null(cut.Instance.Selection);
         }
 
