@@ -249,9 +249,9 @@ namespace C1.Blazor.Core
         /// <returns>Boolean value indicating whether the conversion succeeded or failed.</returns>
         public static bool TryParse(string c, out C1Color color)
         {
-            c = c.ToLower();
+            c = c?.ToLower() ?? string.Empty;
 
-            if (c.IndexOf("#") == 0)
+            if (c.IndexOf("#") == 0 && c.Skip(1).All(Uri.IsHexDigit))
             {
                 if(c.Length == 4)
                 {
@@ -289,7 +289,9 @@ namespace C1.Blazor.Core
                 {
                     var substring = c.Substring(start + 1, (end - (start + 1)));
                     var splittedValues = substring.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                    if (splittedValues.Length > 2)
+                    if (splittedValues.Length > 2
+                        && splittedValues.Take(3).All(v => int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out _))
+                        && splittedValues.Skip(3).All(v => double.TryParse(v, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _)))
                     {
                         var r = int.Parse(splittedValues[0], CultureInfo.InvariantCulture.NumberFormat);
                         var g = int.Parse(splittedValues[1], CultureInfo.InvariantCulture.NumberFormat);
@@ -308,7 +310,9 @@ namespace C1.Blazor.Core
                 {
                     var substring = c.Substring(start + 1, (end - (start + 1)));
                     var splittedValues = substring.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                    if (splittedValues.Length > 2)
+                    if (splittedValues.Length > 2
+                        && splittedValues.Take(3).Select((v, i) => i == 0 ? v : v.TrimEnd('%')).All(v => int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out _))
+                        && splittedValues.Skip(3).All(v => double.TryParse(v, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _)))
                     {
                         var h = int.Parse(splittedValues[0], CultureInfo.InvariantCulture.NumberFormat) / 360d;
                         var s = splittedValues[1].EndsWith("%") ? int.Parse(splittedValues[1].TrimEnd('%'), CultureInfo.InvariantCulture.NumberFormat) / 100d

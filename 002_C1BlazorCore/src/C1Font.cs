@@ -49,7 +49,7 @@ namespace C1.Blazor.Core
         /// </summary>
         public bool? IsBold
         {
-            get { return _getFontWeight() == "bold"; }
+            get { var fontWeight = _getFontWeight(); return fontWeight != null ? fontWeight == "bold" : null; }
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace C1.Blazor.Core
         /// </summary>
         public bool? IsItalic
         {
-            get { return _getFontStyle() == "italic"; }
+            get { var fontStyle = _getFontStyle(); return fontStyle != null ? fontStyle == "italic" : null; }
         }
 
         /// <summary>      
@@ -101,8 +101,8 @@ namespace C1.Blazor.Core
             return new C1Font(
                 () => getFontSize?.Invoke() ?? double.NaN,
                 () => getFontFamily?.Invoke(),
-                () => getIsBold?.Invoke() == true ? "bold" : "normal",
-                () => getIsItalic?.Invoke() == true ? "italic" : "normal");
+                () => getIsBold?.Invoke() is bool isBold ? (isBold ? "bold" : "normal") : null,
+                () => getIsItalic?.Invoke() is bool isItalic ? (isItalic ? "italic" : "normal") : null);
         }
 
         /// <summary>

@@ -47,6 +47,7 @@ namespace C1.Blazor.Core
         private static C1Rect ARROW_UP_VIEWBOX = new C1Rect(0.48632821440696716308593750, 0.0351562537252902984619140625, 11.02734375, 13.2148113250732421875);
         private static C1Rect ARROW_DOWN_VIEWBOX = new C1Rect(0, 0.031917978078126907348632812500, 11.02756118774414, 13.21881961822509765625);
         private static C1Rect CHEVRON_UP_VIEWBOX = new C1Rect(0.0175781268626451492309570312500, 2.466796875, 11.96484375, 6.515625);
+        private static C1Rect CHEVRON_DOWN_VIEWBOX = new C1Rect(0.11132813, 2.7363281, 11.77734387, 6.4160157);
         private static C1Rect CHEVRON_LEFT_VIEWBOX = new C1Rect(2.466796875, 0.01757812686264514923095703125, 6.515625, 11.96484375);
         private static C1Rect CHEVRON_RIGHT_VIEWBOX = new C1Rect(3.0175781250000000000000000000, 0.01757812686264514923095703125, 6.515625, 11.96484375);
         private static C1Rect TRIANGLE_VIEWBOX = new C1Rect(0, 0, 130, 130);
@@ -58,7 +59,7 @@ namespace C1.Blazor.Core
         public static RenderFragment<C1Style> ArrowUp { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(ARROW_UP_PATH, style, ARROW_UP_VIEWBOX));
         public static RenderFragment<C1Style> ArrowDown { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(ARROW_DOWN_PATH, style, ARROW_DOWN_VIEWBOX));
         public static RenderFragment<C1Style> ChevronUp { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(CHEVRON_UP_PATH, style, CHEVRON_UP_VIEWBOX));
-        public static RenderFragment<C1Style> ChevronDown { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(CHEVRON_DOWN_PATH, style, CHEVRON_UP_VIEWBOX));
+        public static RenderFragment<C1Style> ChevronDown { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(CHEVRON_DOWN_PATH, style, CHEVRON_DOWN_VIEWBOX));
         public static RenderFragment<C1Style> ChevronLeft { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(CHEVRON_LEFT_PATH, style, CHEVRON_LEFT_VIEWBOX));
         public static RenderFragment<C1Style> ChevronRight { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(CHEVRON_RIGHT_PATH, style, CHEVRON_RIGHT_VIEWBOX));
         public static RenderFragment<C1Style> TriangleNorth { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_NORTH_PATH, style, TRIANGLE_VIEWBOX));

@@ -229,6 +229,8 @@ namespace C1.Blazor.Core
         /// <returns></returns>
         public static C1Rect Union(C1Rect rect1, C1Rect rect2)
         {
+            if (rect1.IsEmpty) return rect2;
+            if (rect2.IsEmpty) return rect1;
             double x = Math.Min(rect1.X, rect2.X);
             double y = Math.Min(rect1.Y, rect2.Y);
             double right = Math.Max(rect1.Right, rect2.Right);

@@ -608,7 +608,7 @@ namespace C1.Blazor.Core
         {
             get
             {
-                return GetAttributeValue("z-index", int.Parse);
+                return GetAttributeValue<int?>("z-index", s => int.TryParse(s, out var zIndex) ? zIndex : null);
             }
             set
             {
@@ -826,7 +826,7 @@ namespace C1.Blazor.Core
         /// <returns>A hash code in the form of integer.</returns>
         public override int GetHashCode()
         {
-            return _attributes.GetHashCode();
+            return _attributes.Keys.Aggregate(0, (hash, key) => hash ^ key.GetHashCode());
         }
 
         /// <summary>
@@ -865,7 +865,7 @@ namespace C1.Blazor.Core
             string[] styles = style.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             foreach(var s in styles)
             {
-                var attribute = s.Split(new [] { ':' });
+                var attribute = s.Split(new [] { ':' }, 2);
                 if(attribute.Length == 2)
                 {
                     result[attribute[0].Trim().ToLower()] = attribute[1].Trim();

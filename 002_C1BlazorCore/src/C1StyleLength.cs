@@ -68,8 +68,9 @@ namespace C1.Blazor.Core
         /// <param name="lengthString">String representation of length.</param>
         public static implicit operator C1StyleLength(string lengthString)
         {
-            C1StyleLength result = new C1StyleLength(C1StyleLengthKind.Auto);
-            TryParse(lengthString, out result);
+            C1StyleLength result;
+            if (!TryParse(lengthString, out result))
+                result = new C1StyleLength(C1StyleLengthKind.Auto);
             return result;
         }
 
@@ -119,7 +120,7 @@ namespace C1.Blazor.Core
                 string units = text.Substring(digits.Length);
 
                 double value;
-                if (double.TryParse(digits, out value))
+                if (double.TryParse(digits, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                 {
                     C1StyleLengthUnit unit;
                     if (C1StyleLengthUnitEx.TryParse(units, out unit))

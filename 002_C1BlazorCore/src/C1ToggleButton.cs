@@ -186,10 +186,10 @@ namespace C1.Blazor.Core
 		/// Flips IsChecked through its setter first, so the callback receives the new value. For
 		/// example, a true button becomes false and IsCheckedChanged gets false.
 		/// </summary>
-		void OnClick()
+		async System.Threading.Tasks.Task OnClick()
 		{
             IsChecked = !IsChecked;
-			IsCheckedChanged.InvokeAsync(IsChecked);
+			await IsCheckedChanged.InvokeAsync(IsChecked);
         }
     }
 }

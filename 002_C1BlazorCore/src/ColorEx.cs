@@ -84,7 +84,7 @@ namespace C1.Blazor.Core
 
         /// <summary>
         /// Hue comes out in degrees from 0 to 360, and s and v use the input scale. Pure red
-        /// (1,0,0) gives h=0, and pure blue gives 4·60=240. Black returns h=-1 and s=0.
+        /// (1,0,0) gives h=0, and pure blue gives 4·60=240. Black, white and greys return h=-1 and s=0.
         /// </summary>
         public static void RGBtoHSV(float r, float g, float b, out float h, out float s, out float v)
         {
@@ -95,7 +95,7 @@ namespace C1.Blazor.Core
 
             delta = max - min;
 
-            if (max != 0)
+            if (delta != 0)
                 s = delta / max;
             else
             {

@@ -68,6 +68,7 @@ namespace C1.Blazor.Core
                 }
                 else
                 {
+                    DettachNotifications(binding);
                     _bindings.Remove(o);
                 }
             }
@@ -131,13 +132,20 @@ namespace C1.Blazor.Core
                 {
                     DettachNotifications(b);
                     _bindings.Remove(target);
+                    ClearValue(target);
                 }
-                ClearValue(target);
             }
         }
 
-        internal void SetBinding(IDependencyObject target, Binding binding)
+        internal void SetBinding(IDependencyObject target, Binding binding, bool overwriteIfAlreadySet = true)
         {
+            Binding oldBinding;
+            if (_bindings.TryGetValue(target, out oldBinding))
+            {
+                if (!overwriteIfAlreadySet)
+                    return;
+                DettachNotifications(oldBinding);
+            }
             AttachNotifications(target, binding);
             _bindings.Remove(target);
             _bindings.Add(target, binding);
@@ -190,7 +198,7 @@ namespace C1.Blazor.Core
                 Path = expr.GetPropertyPath(),
                 Converter = converter,
                 Mode = mode
-            });
+            }, overwriteIfAlreadySet);
         }
 
         public static void RemoveBinding<T>(this IDependencyObject target, DependencyProperty dp, T source, Expression<Func<T, object>> expr, 

@@ -30,6 +30,11 @@ namespace C1.Blazor.Tests
             rect.Inflate(new C1Size(1, 2));
             Assert.Equal(new C1Rect(4, -2, 17, 24), rect);
             Assert.Equal((21d, 22d), (rect.Right, rect.Bottom));
+
+            var bounds = C1Rect.Empty;
+            bounds.Union(new C1Point(2, 3));
+            bounds.Union(new C1Rect(5, 5, 1, 1));
+            Assert.Equal(new C1Rect(2, 3, 4, 3), bounds);
         }
 
         [Fact]
@@ -46,11 +51,13 @@ namespace C1.Blazor.Tests
         public void Font_CreateAndCascadeTakeTheFirstSetValue()
         {
             var font = C1Font.Create(12, null, true);
-            Assert.Equal((12d, null, true, false), (font.FontSize, font.FontFamily, font.IsBold, font.IsItalic));
+            Assert.Equal((12d, null, true, (bool?)null), (font.FontSize, font.FontFamily, font.IsBold, font.IsItalic));
             Assert.True(double.IsNaN(C1Font.Create(fontFamily: "Arial").FontSize));
 
             var cascade = C1Font.Cascade(null, C1Font.Create(fontFamily: "Arial"), C1Font.Create(10, "Times"));
             Assert.Equal((10d, "Arial"), (cascade.FontSize, cascade.FontFamily));
+            var bold = C1Font.Cascade(C1Font.Create(10), C1Font.Create(isBold: true, isItalic: true));
+            Assert.Equal((true, true), (bold.IsBold, bold.IsItalic));
         }
 
         [Fact]
@@ -105,6 +112,15 @@ namespace C1.Blazor.Tests
             Assert.Equal("Ann", dp.GetValue(target));
             source.Name = "Bob";
             Assert.Equal("Bob", dp.GetValue(target));
+
+            var other = new Person { Name = "Eve" };
+            target.SetBinding(dp, other, p => p.Name);
+            source.Name = "Dan";
+            Assert.Equal("Eve", dp.GetValue(target));
+            dp.SetValue(target, "Local");
+            other.Name = "Fay";
+            Assert.Equal("Local", dp.GetValue(target));
+            target.SetBinding(dp, source, p => p.Name);
 
             target.RemoveBinding(dp, source, p => p.Name);
             Assert.Null(dp.GetValue(target));

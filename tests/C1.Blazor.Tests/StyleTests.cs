@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Globalization;
 using C1.Blazor.Core;
 using Xunit;
 
@@ -19,6 +21,9 @@ namespace C1.Blazor.Tests
             Assert.Equal(new C1StyleGridSpan(2, 3), style.GridRow);
             Assert.Equal("1px 2px", style["margin"]);
             Assert.Null(style.Height);
+            C1Style stacked = "z-index:auto;background-image:url(https://example.org/a.png)";
+            Assert.Null(stacked.ZIndex);
+            Assert.Equal("z-index:auto;background-image:url(https://example.org/a.png);", stacked.ToString());
 
             var built = new C1Style { Padding = new C1Thickness(4), BorderWidth = new C1Thickness(1, 2, 3, 4), Position = C1StylePosition.Sticky, ZIndex = 2 };
             Assert.Equal("padding:4px;border-width:2px 3px 4px 1px;position:sticky;z-index:2;", built.ToString());
@@ -33,6 +38,7 @@ namespace C1.Blazor.Tests
             Assert.NotSame(style, clone);
             Assert.Equal(style, clone);
             Assert.Equal(style, C1Style.Parse("width:5px;background-color:rgb(255,0,0)"));
+            Assert.Contains(C1Style.Parse("width:5px;background-color:rgb(255,0,0)"), new HashSet<C1Style> { style });
             clone.Width = 6;
             Assert.NotEqual(style, clone);
             Assert.Equal(new C1StyleLength(5), style.Width);
@@ -76,6 +82,8 @@ namespace C1.Blazor.Tests
             Assert.False(C1Color.Red == null);
             Assert.False(C1Color.TryParse("#12345", out var bad));
             Assert.Null(bad);
+            Assert.False(C1Color.TryParse("#zzzzzz", out bad));
+            Assert.Null(bad);
             Assert.Null(C1Color.Parse("nocolour"));
         }
 
@@ -102,6 +110,22 @@ namespace C1.Blazor.Tests
             Assert.Null(C1StyleLength.Parse("wide"));
             Assert.Null(C1StyleLength.Parse(" "));
             Assert.True(new C1StyleLength(2) == "2px");
+            Assert.Equal(C1StyleLength.Auto, (C1StyleLength)"wide");
+        }
+
+        [Fact]
+        public void StyleLength_ParsesFractionsWhateverTheCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new C1StyleLength(12.5, C1StyleLengthUnit.EM), C1StyleLength.Parse("12.5em"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
