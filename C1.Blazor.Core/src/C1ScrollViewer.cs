@@ -1,9 +1,9 @@
 /*
  * Declares the component's public parameters: the body content, three header templates and the
  * scroll bar visibility for each axis. No property here has a backing field; each reads and writes
- * its value through the dependency property registered for it in the Legacy partial. The render
- * logic reads these values back to decide which header elements to emit and which overflow rules
- * to add.
+ * its value through the dependency property registered for it in the DependencyProperties partial.
+ * The render logic reads these values back to decide which header elements to emit and which
+ * overflow rules to add.
  */
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,7 +1,7 @@
 /*
  * Holds the scroll state and the scrolling operations. The last known offsets live in a
  * C1ScrollViewerView and the viewport size lives in two properties; the scroll callback in the
- * Methods partial updates both. The public ChangeView methods and ScrollIntoViewAsync never set
+ * Rendering partial updates both. The public ChangeView methods and ScrollIntoViewAsync never set
  * that state themselves. They ask the browser script to scroll, and the new offsets come back
  * through the same callback. Keyboard focus goes to a hidden input, and FocusAsync first waits for
  * initialization so the input has been rendered and captured.

@@ -204,7 +204,7 @@ namespace C1.Blazor.Core
                 builder.CloseElement();
             }
 
-            // Closes the grid and then the scrollable root, matching the two opens at 264 and 306.
+            // Closes the grid and then the scrollable root, matching the opens at sequence 15 and 0.
             builder.CloseElement();
             builder.CloseElement();
         }
