@@ -135,7 +135,7 @@ namespace C1.Blazor.Core
         {
         }
 
-        internal virtual void OnBorderAligmentChanged()
+        internal virtual void OnBorderAlignmentChanged()
         {
         }
 
@@ -147,9 +147,9 @@ namespace C1.Blazor.Core
 
         /// <summary>
         /// Defaults to BorderAlignment.Inner. The lambda receives the border with the old and new
-        /// values and only forwards to OnBorderAligmentChanged.
+        /// values and only forwards to OnBorderAlignmentChanged.
         /// </summary>
-        public static readonly DependencyProperty BorderAlignmentProperty = DependencyPropertyEx.Register<C1Border, BorderAlignment>("BorderAlignment", BorderAlignment.Inner, (Action<C1Border, BorderAlignment, BorderAlignment>)null, (border, o, n) => border.OnBorderAligmentChanged());
+        public static readonly DependencyProperty BorderAlignmentProperty = DependencyPropertyEx.Register<C1Border, BorderAlignment>("BorderAlignment", BorderAlignment.Inner, (Action<C1Border, BorderAlignment, BorderAlignment>)null, (border, o, n) => border.OnBorderAlignmentChanged());
 
         #endregion
     }

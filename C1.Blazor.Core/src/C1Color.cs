@@ -255,10 +255,10 @@ namespace C1.Blazor.Core
             {
                 if(c.Length == 4)
                 {
-                    var a = byte.Parse(c.Substring(1, 1) + c.Substring(1, 1), NumberStyles.HexNumber);
-                    var r = byte.Parse(c.Substring(2, 1) + c.Substring(2, 1), NumberStyles.HexNumber);
-                    var g = byte.Parse(c.Substring(3, 1) + c.Substring(3, 1), NumberStyles.HexNumber);
-                    color = new C1Color(255, a, r, g);
+                    var r = byte.Parse(c.Substring(1, 1) + c.Substring(1, 1), NumberStyles.HexNumber);
+                    var g = byte.Parse(c.Substring(2, 1) + c.Substring(2, 1), NumberStyles.HexNumber);
+                    var b = byte.Parse(c.Substring(3, 1) + c.Substring(3, 1), NumberStyles.HexNumber);
+                    color = new C1Color(255, r, g, b);
                     return true;
                 }
                 else if (c.Length == 7)

@@ -89,9 +89,9 @@ namespace C1.Blazor.Core
 
         protected static double DEFAULT_HEIGHT = 40;
 
-        private static double DEFAULT_RENER_WIDTH = DEFAULT_WIDTH;
+        private static double DEFAULT_RENDER_WIDTH = DEFAULT_WIDTH;
 
-        private static double DEFAULT_RENER_HEIGHT = DEFAULT_HEIGHT;
+        private static double DEFAULT_RENDER_HEIGHT = DEFAULT_HEIGHT;
 
         #endregion
 

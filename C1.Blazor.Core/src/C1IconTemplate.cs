@@ -51,7 +51,7 @@ namespace C1.Blazor.Core
         private static C1Rect CHEVRON_LEFT_VIEWBOX = new C1Rect(2.466796875, 0.01757812686264514923095703125, 6.515625, 11.96484375);
         private static C1Rect CHEVRON_RIGHT_VIEWBOX = new C1Rect(3.0175781250000000000000000000, 0.01757812686264514923095703125, 6.515625, 11.96484375);
         private static C1Rect TRIANGLE_VIEWBOX = new C1Rect(0, 0, 130, 130);
-        private static C1Rect TRIANGLE_RECT_VIEWPORT = new C1Rect(0, 0, 500, 500);
+        private static C1Rect TRIANGLE_RECT_VIEWBOX = new C1Rect(0, 0, 500, 500);
 
         public static RenderFragment<C1Style> Close { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(CLOSE_PATH, style, CLOSE_VIEWBOX));
         public static RenderFragment<C1Style> Edit { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(EDIT_PATH, style, EDIT_VIEWBOX));
@@ -70,14 +70,14 @@ namespace C1.Blazor.Core
         public static RenderFragment<C1Style> TriangleSouthWest { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_SOUTH_WEST_PATH, style, TRIANGLE_VIEWBOX));
         public static RenderFragment<C1Style> TriangleWest { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_WEST_PATH, style, TRIANGLE_VIEWBOX));
         public static RenderFragment<C1Style> TriangleNorthWest { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_NORTH_WEST_PATH, style, TRIANGLE_VIEWBOX));
-        public static RenderFragment<C1Style> TriangleUp { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_UP_PATH, style, TRIANGLE_RECT_VIEWPORT));
-        public static RenderFragment<C1Style> TriangleRightUp { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_RIGHT_UP_PATH, style, TRIANGLE_RECT_VIEWPORT));
-        public static RenderFragment<C1Style> TriangleRight { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_RIGHT_PATH, style, TRIANGLE_RECT_VIEWPORT));
-        public static RenderFragment<C1Style> TriangleRightDown { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_RIGHT_DOWN_PATH, style, TRIANGLE_RECT_VIEWPORT));
-        public static RenderFragment<C1Style> TriangleDown { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_DOWN_PATH, style, TRIANGLE_RECT_VIEWPORT));
-        public static RenderFragment<C1Style> TriangleLeftDown { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_LEFT_DOWN_PATH, style, TRIANGLE_RECT_VIEWPORT));
-        public static RenderFragment<C1Style> TriangleLeft { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_LEFT_PATH, style, TRIANGLE_RECT_VIEWPORT));
-        public static RenderFragment<C1Style> TriangleLeftUp { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_LEFT_UP_PATH, style, TRIANGLE_RECT_VIEWPORT));
+        public static RenderFragment<C1Style> TriangleUp { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_UP_PATH, style, TRIANGLE_RECT_VIEWBOX));
+        public static RenderFragment<C1Style> TriangleRightUp { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_RIGHT_UP_PATH, style, TRIANGLE_RECT_VIEWBOX));
+        public static RenderFragment<C1Style> TriangleRight { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_RIGHT_PATH, style, TRIANGLE_RECT_VIEWBOX));
+        public static RenderFragment<C1Style> TriangleRightDown { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_RIGHT_DOWN_PATH, style, TRIANGLE_RECT_VIEWBOX));
+        public static RenderFragment<C1Style> TriangleDown { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_DOWN_PATH, style, TRIANGLE_RECT_VIEWBOX));
+        public static RenderFragment<C1Style> TriangleLeftDown { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_LEFT_DOWN_PATH, style, TRIANGLE_RECT_VIEWBOX));
+        public static RenderFragment<C1Style> TriangleLeft { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_LEFT_PATH, style, TRIANGLE_RECT_VIEWBOX));
+        public static RenderFragment<C1Style> TriangleLeftUp { get; private set; } = new RenderFragment<C1Style>((style) => CreatePathIcon(TRIANGLE_LEFT_UP_PATH, style, TRIANGLE_RECT_VIEWBOX));
 
         public static RenderFragment<C1Style> Star5 { get; private set; } = new RenderFragment<C1Style>((style) => {
             C1Size size = new C1Size(100, 100);

@@ -86,7 +86,7 @@ namespace C1.Blazor.Core
                     AltKey = altKey,
                     MetaKey = metaKey
                 };
-                ScrollViewer.OnKeyDownAsync(keyboardEventArgs);
+                ScrollViewer.OnKeyDown(keyboardEventArgs);
                 // The handlers are synchronous Actions, so an already-completed task is returned.
                 return Task.CompletedTask;
             }
@@ -100,7 +100,7 @@ namespace C1.Blazor.Core
                     Value = data
                 };
 
-                ScrollViewer.OnInputAsync(e);
+                ScrollViewer.OnInput(e);
 
                 return Task.CompletedTask;
             }

@@ -4,7 +4,7 @@
  * cell (2,2), and optional sticky headers fill row 1, column 1 and the shared corner.
  * Initialization reads the current viewport and then hands the captured element references and a
  * callback object to the script. After that, scroll and keyboard events come back through
- * OnScroll, OnKeyDownAsync and OnInputAsync, which raise this component's events and callbacks.
+ * OnScroll, OnKeyDown and OnInput, which raise this component's events and callbacks.
  */
 using System;
 using Microsoft.AspNetCore.Components;
@@ -40,7 +40,7 @@ namespace C1.Blazor.Core
                 TopHeaderReference, 
                 LeftHeaderReference,
                 TopLeftHeaderReference,
-                HiddenTexBoxReference,
+                HiddenTextBoxReference,
                 JSOnScroll,
                 DotNetObjectReference.Create(ComponentReference));
         }
@@ -121,7 +121,7 @@ namespace C1.Blazor.Core
             // inputmode none asks browsers not to raise an on-screen keyboard when the input takes
             // focus.
             builder.AddAttribute(9, "inputmode", "none");
-            builder.AddElementReferenceCapture(10, c => HiddenTexBoxReference = c);
+            builder.AddElementReferenceCapture(10, c => HiddenTextBoxReference = c);
             builder.CloseElement();
             builder.CloseElement();
 
@@ -265,20 +265,20 @@ namespace C1.Blazor.Core
         {
             // The script returns four numbers: horizontal offset, vertical offset, viewport width
             // and viewport height, in that order.
-            var size = await Js.InvokeAsync<double[]>("C1ScrollViewer.getViewport", ScrollableReference);
-            await OnScroll(new C1ScrollViewerView(size[0], size[1], 1), new C1Size(size[2], size[3]));
+            var viewport = await Js.InvokeAsync<double[]>("C1ScrollViewer.getViewport", ScrollableReference);
+            await OnScroll(new C1ScrollViewerView(viewport[0], viewport[1], 1), new C1Size(viewport[2], viewport[3]));
         }
 
-        private void OnKeyDownAsync(KeyboardEventArgs key)
+        private void OnKeyDown(KeyboardEventArgs e)
         {
             // Runs synchronously on the caller's thread; nothing happens when no handler was
             // supplied.
-            KeyDown?.Invoke(key);
+            KeyDown?.Invoke(e);
         }
 
-        private void OnInputAsync(ChangeEventArgs key)
+        private void OnInput(ChangeEventArgs e)
         {
-            Input?.Invoke(key);
+            Input?.Invoke(e);
         }
         #endregion
     }

@@ -28,7 +28,7 @@ namespace C1.Blazor.Core
         /// The hidden input that receives focus and keystrokes; it is captured during rendering and
         /// then passed to the browser script at init.
         /// </summary>
-        internal ElementReference HiddenTexBoxReference { get; set; }
+        internal ElementReference HiddenTextBoxReference { get; set; }
         private C1ScrollViewerReference ComponentReference { get; set; }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace C1.Blazor.Core
             // Waits until the viewer is initialized, so the hidden input has been rendered and its
             // reference captured before focus is requested.
             await AwaitInitialized();
-            return await FocusAsync(Js, HiddenTexBoxReference, true, true);
+            return await FocusAsync(Js, HiddenTextBoxReference, true, true);
         }
     }
 }

@@ -68,7 +68,7 @@ namespace C1.Blazor.Core
                 }
                 else
                 {
-                    DettachNotifications(binding);
+                    DetachNotifications(binding);
                     _bindings.Remove(o);
                 }
             }
@@ -118,7 +118,7 @@ namespace C1.Blazor.Core
             Binding binding;
             if (_bindings.TryGetValue(o, out binding))
             {
-                DettachNotifications(binding);
+                DetachNotifications(binding);
                 _bindings.Remove(o);
             }
         }
@@ -130,7 +130,7 @@ namespace C1.Blazor.Core
             {
                 if (b.Equals(binding))
                 {
-                    DettachNotifications(b);
+                    DetachNotifications(b);
                     _bindings.Remove(target);
                     ClearValue(target);
                 }
@@ -144,7 +144,7 @@ namespace C1.Blazor.Core
             {
                 if (!overwriteIfAlreadySet)
                     return;
-                DettachNotifications(oldBinding);
+                DetachNotifications(oldBinding);
             }
             AttachNotifications(target, binding);
             _bindings.Remove(target);
@@ -171,7 +171,7 @@ namespace C1.Blazor.Core
             }
         }
 
-        private static void DettachNotifications(Binding binding)
+        private static void DetachNotifications(Binding binding)
         {
             if (binding.Mode != BindingMode.OneTime)
             {

@@ -36,38 +36,38 @@ namespace C1.Blazor.Core
         /// Splits on commas and spaces and silently drops tokens that do not parse, including the
         /// empty ones left by ", ". For example, "4, 8" yields 4 and 8, giving left/right 4 and
         /// top/bottom 8. One, two or four numbers succeed. Null text or any other count returns
-        /// false with a zero thickness in cellPadding. Parsing uses the current culture.
+        /// false with a zero thickness. Parsing uses the current culture.
         /// </summary>
-        internal static bool TryParse(string text, out C1Thickness cellPadding)
+        internal static bool TryParse(string text, out C1Thickness thickness)
         {
             var tokens = text?.Split(',', ' ');
             if (tokens != null)
             {
-                var padds = new List<double>();
+                var lengths = new List<double>();
 
                 foreach (var token in tokens)
                 {
-                    if (double.TryParse(token, out var padding))
+                    if (double.TryParse(token, out var length))
                     {
-                        padds.Add(padding);
+                        lengths.Add(length);
                     }
                 }
 
-                switch (padds.Count)
+                switch (lengths.Count)
                 {
                     case 1:
-                        cellPadding = Create(padds[0]);
+                        thickness = Create(lengths[0]);
                         return true;
                     case 2:
-                        cellPadding = Create(padds[0], padds[1]);
+                        thickness = Create(lengths[0], lengths[1]);
                         return true;
                     case 4:
-                        cellPadding = Create(padds[0], padds[1], padds[2], padds[3]);
+                        thickness = Create(lengths[0], lengths[1], lengths[2], lengths[3]);
                         return true;
                 }
             }
 
-            cellPadding = Create(0);
+            thickness = Create(0);
             return false;
         }
     }

@@ -33,9 +33,9 @@ namespace C1.Blazor.ListView
         {
             if (Items != null)
             {
-                var vt = Viewport;
+                var viewport = Viewport;
 
-                if (vt.Height > 0)
+                if (viewport.Height > 0)
                 {
                     var itemHeight = this.ListView.ItemHeight;
 
@@ -53,12 +53,12 @@ namespace C1.Blazor.ListView
 
                     builder.AddAttribute(1, "style", style);
 
-                    int firstIndex = MathEx.Between(0, Items.Count - 1, (int)Math.Floor(vt.Top / itemHeight));
-                    int lastIndex = MathEx.Between(0, Items.Count - 1, (int)Math.Ceiling(vt.Bottom / itemHeight), true);
+                    int firstIndex = MathEx.Between(0, Items.Count - 1, (int)Math.Floor(viewport.Top / itemHeight));
+                    int lastIndex = MathEx.Between(0, Items.Count - 1, (int)Math.Ceiling(viewport.Bottom / itemHeight), true);
 
-                    for (int vtIndex = firstIndex; vtIndex <= lastIndex; vtIndex++)
+                    for (int visibleIndex = firstIndex; visibleIndex <= lastIndex; visibleIndex++)
                     {
-                        int index = vtIndex;
+                        int index = visibleIndex;
                         var item = Items[index];
 
                         builder.OpenElement(2, "div");
@@ -90,7 +90,7 @@ namespace C1.Blazor.ListView
 
                     if (Items.CanLoadMoreItems())
                     {
-                        if (vt.Bottom > Items.Count * itemHeight)
+                        if (viewport.Bottom > Items.Count * itemHeight)
                         {
                             builder.OpenElement(20, "div");
                             builder.AddAttribute(21, "class", "list-view-row");

@@ -231,7 +231,7 @@ namespace C1.Blazor.Tests
 
             internal override void OnBorderColorChanged() => Changes.Add("color");
 
-            internal override void OnBorderAligmentChanged() => Changes.Add("alignment");
+            internal override void OnBorderAlignmentChanged() => Changes.Add("alignment");
         }
 
         private class Address
