@@ -149,7 +149,7 @@ namespace C1.Blazor.Core
         /// Defaults to BorderAlignment.Inner. The lambda receives the border with the old and new
         /// values and only forwards to OnBorderAlignmentChanged.
         /// </summary>
-        public static readonly DependencyProperty BorderAlignmentProperty = DependencyPropertyEx.Register<C1Border, BorderAlignment>("BorderAlignment", BorderAlignment.Inner, (Action<C1Border, BorderAlignment, BorderAlignment>)null, (border, o, n) => border.OnBorderAlignmentChanged());
+        public static readonly DependencyProperty BorderAlignmentProperty = DependencyPropertyEx.Register<C1Border, BorderAlignment>("BorderAlignment", BorderAlignment.Inner, null, (border, o, n) => border.OnBorderAlignmentChanged());
 
         #endregion
     }

@@ -353,9 +353,9 @@ namespace C1.Blazor.Core
         {
             if(A != 255)
             {
-                return String.Format(CultureInfo.InvariantCulture, "rgba({0},{1},{2},{3:#.0})", (int)R, (int)G, (int)B, A / 255d);
+                return String.Format(CultureInfo.InvariantCulture, "rgba({0},{1},{2},{3:#.0})", R, G, B, A / 255d);
             }
-            return String.Format("rgb({0},{1},{2})", (int)R, (int)G, (int)B);
+            return String.Format("rgb({0},{1},{2})", R, G, B);
         }
 
         /// <summary>
@@ -365,9 +365,8 @@ namespace C1.Blazor.Core
         /// <returns>true if value is a Color with the same ARGB values as this instance; otherwise, false.</returns>
         public override bool Equals(object o)
         {
-            if(o is C1Color)
+            if(o is C1Color c)
             {
-                var c = (C1Color)o;
                 return c.R == R && c.G == G && c.B == B && c.A == A;
             }
             return false;

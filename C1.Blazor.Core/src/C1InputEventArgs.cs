@@ -63,9 +63,8 @@ namespace C1.Blazor.Core
         /// <returns></returns>
         public static C1PointerDeviceType GetPointerType(MouseEventArgs originalArgs)
         {
-            if (originalArgs is PointerEventArgs)
+            if (originalArgs is PointerEventArgs pointerArgs)
             {
-                var pointerArgs = (PointerEventArgs)originalArgs;
                 if (pointerArgs.PointerType == "mouse")
                     return C1PointerDeviceType.Mouse;
                 if (pointerArgs.PointerType == "pen")

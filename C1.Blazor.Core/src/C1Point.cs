@@ -67,8 +67,6 @@ namespace C1.Blazor.Core
         /// <returns></returns>
         public static bool operator ==(C1Point point1, C1Point point2)
         {
-            if (point1 as object == point2 as object) return true;
-            if (point1 as object == null || point2 as object == null) return false;
             return point1.X == point2.X && point1.Y == point2.Y;
         }
 

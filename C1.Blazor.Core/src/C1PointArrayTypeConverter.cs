@@ -34,9 +34,8 @@ namespace C1.Blazor.Core
                 points = new C1Point[] { };
                 return true;
             }
-            if (value is string)
+            if (value is string str)
             {
-                string str = value as string;
                 points = Parse(str);
                 return true;
             }

@@ -28,7 +28,7 @@ namespace C1.Blazor.Core
 
         public static readonly DependencyProperty PointsProperty =
             DependencyPropertyEx.Register<C1PolygonIcon, C1Point[]>(
-                nameof(Points), (C1Point[])null, null, (s, o, n) =>
+                nameof(Points), null, null, (s, o, n) =>
                 {
                     s.UpdateGeometry();
                 });

@@ -116,9 +116,8 @@ namespace C1.Blazor.Core
         /// <returns></returns>
         public override bool Equals(object? o)
         {
-            if (o is C1Rect)
+            if (o is C1Rect rect)
             {
-                var rect = (C1Rect)o;
                 return rect.X == X && rect.Y == Y && rect.Width == Width && rect.Height == Height;
             }
             return false;
@@ -203,8 +202,6 @@ namespace C1.Blazor.Core
         /// <returns></returns>
         public static bool operator ==(C1Rect rect1, C1Rect rect2)
         {
-            if (rect1 as object == rect2 as object) return true;
-            if (rect1 as object == null || rect2 as object == null) return false;
             return rect1.X == rect2.X && rect1.Y == rect2.Y
                 && rect1.Width == rect2.Width && rect1.Height == rect2.Height;
         }

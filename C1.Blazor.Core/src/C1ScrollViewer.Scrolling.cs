@@ -146,8 +146,8 @@ namespace C1.Blazor.Core
                 // from 0 to 250, the script gets (null, 250) and the horizontal position is left
                 // alone.
                 await ChangeViewAsync(
-                    destOffsetX == curOffsetX ? (double?)null : destOffsetX,
-                    destOffsetY == curOffsetY ? (double?)null : destOffsetY);
+                    destOffsetX == curOffsetX ? null : destOffsetX,
+                    destOffsetY == curOffsetY ? null : destOffsetY);
             }
         }
 

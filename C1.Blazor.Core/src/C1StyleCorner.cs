@@ -79,9 +79,8 @@ namespace C1.Blazor.Core
 
         public override bool Equals(object obj)
         {
-            if (obj is C1CornerRadius)
+            if (obj is C1CornerRadius o)
             {
-                var o = (C1CornerRadius)obj;
                 return o.TopLeft == TopLeft && o.TopRight == TopRight && o.BottomRight == BottomRight && o.BottomLeft == BottomLeft;
             }
             return false;
@@ -94,10 +93,6 @@ namespace C1.Blazor.Core
 
         public static bool operator ==(C1CornerRadius c1, C1CornerRadius c2)
         {
-            if (ReferenceEquals(c1, c2))
-                return true;
-            if (ReferenceEquals(c1, null) || ReferenceEquals(c2, null))
-                return false;
             return c1.TopLeft == c2.TopLeft && c1.TopRight == c2.TopRight && c1.BottomRight == c2.BottomRight && c1.BottomLeft == c2.BottomLeft;
         }
 
@@ -181,10 +176,6 @@ namespace C1.Blazor.Core
 
         public static bool operator ==(C1CornerValue c1, C1CornerValue c2)
         {
-            if (ReferenceEquals(c1, c2))
-                return true;
-            if (ReferenceEquals(c1, null) || ReferenceEquals(c2, null))
-                return false;
             return c1.Horizontal == c2.Horizontal && c1.Vertical == c2.Vertical;
         }
 
@@ -195,9 +186,9 @@ namespace C1.Blazor.Core
 
         public override bool Equals(object obj)
         {
-            if (obj is C1CornerValue)
+            if (obj is C1CornerValue o)
             {
-                return ((C1CornerValue)obj).Horizontal == Horizontal && ((C1CornerValue)obj).Vertical == Vertical;
+                return o.Horizontal == Horizontal && o.Vertical == Vertical;
             }
             return false;
         }

@@ -85,10 +85,6 @@ namespace C1.Blazor.Core
 
         public static bool operator ==(C1StyleGridSpan c1, C1StyleGridSpan c2)
         {
-            if (ReferenceEquals(c1, c2))
-                return true;
-            if (ReferenceEquals(c1, null) || ReferenceEquals(c2, null))
-                return false;
             return c1.Index == c2.Index && c1.Span == c2.Span;
         }
 
@@ -99,9 +95,8 @@ namespace C1.Blazor.Core
 
         public override bool Equals(object obj)
         {
-            if (obj is C1StyleGridSpan)
+            if (obj is C1StyleGridSpan o)
             {
-                var o = (C1StyleGridSpan)obj;
                 return o.Index == Index && o.Span == Span;
             }
             return false;

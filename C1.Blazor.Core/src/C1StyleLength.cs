@@ -156,10 +156,6 @@ namespace C1.Blazor.Core
         /// <returns>True if the are equal, otherwise false.</returns>
         public static bool operator ==(C1StyleLength c1, C1StyleLength c2)
         {
-            if (ReferenceEquals(c1, c2))
-                return true;
-            if (ReferenceEquals(c1, null) || ReferenceEquals(c2, null))
-                return false;
             return c1.Kind == c2.Kind && c1.Unit == c2.Unit && c1.Value == c2.Value;
         }
 
@@ -180,9 +176,8 @@ namespace C1.Blazor.Core
         /// <param name="obj">The object to compare with the current length.</param>
         public override bool Equals(object obj)
         {
-            if (obj is C1StyleLength)
+            if (obj is C1StyleLength l)
             {
-                C1StyleLength l = (C1StyleLength)obj;
                 return l.Kind == Kind && l.Unit == Unit && l.Value == Value;
             }
             return false;

@@ -28,8 +28,8 @@ namespace C1.Blazor.Core
         public static readonly DependencyProperty IsFocusableProperty = DependencyPropertyEx.Register<C1ToggleButton, bool>(nameof(IsFocusable), true, null, null);
         public static readonly DependencyProperty CheckedTextProperty = DependencyPropertyEx.Register<C1ToggleButton, string>(nameof(CheckedText), "", null, (s, o, n) => s.UpdateContent());
         public static readonly DependencyProperty UncheckedTextProperty = DependencyPropertyEx.Register<C1ToggleButton, string>(nameof(UncheckedText), "", null, (s, o, n) => s.UpdateContent());
-        public static readonly DependencyProperty CheckedImageSourceProperty = DependencyPropertyEx.Register<C1ToggleButton, Uri>(nameof(CheckedImageSource), (Uri)null, null, (s, o, n) => s.UpdateContent());
-        public static readonly DependencyProperty UncheckedImageSourceProperty = DependencyPropertyEx.Register<C1ToggleButton, Uri>(nameof(UncheckedImageSource), (Uri)null, null, (s, o, n) => s.UpdateContent());
+        public static readonly DependencyProperty CheckedImageSourceProperty = DependencyPropertyEx.Register<C1ToggleButton, Uri>(nameof(CheckedImageSource), null, null, (s, o, n) => s.UpdateContent());
+        public static readonly DependencyProperty UncheckedImageSourceProperty = DependencyPropertyEx.Register<C1ToggleButton, Uri>(nameof(UncheckedImageSource), null, null, (s, o, n) => s.UpdateContent());
         public static readonly DependencyProperty CheckedContentProperty = DependencyPropertyEx.Register<C1ToggleButton, Microsoft.AspNetCore.Components.RenderFragment>(nameof(CheckedContent), null, null, (s, o, n) => s.UpdateContent());
         public static readonly DependencyProperty UncheckedContentProperty = DependencyPropertyEx.Register<C1ToggleButton, Microsoft.AspNetCore.Components.RenderFragment>(nameof(UncheckedContent), null, null, (s, o, n) => s.UpdateContent());
 

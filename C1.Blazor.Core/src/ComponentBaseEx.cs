@@ -13,10 +13,10 @@ namespace C1.Blazor.Core
     {
         internal static IEnumerable<ComponentBase> GetChildren(this ComponentBase view, bool includeSelf = true, bool recursive = true)
         {
-            if (!(view is C1View))
+            if (!(view is C1View c1View))
                 yield break;
             
-            foreach (var child in (view as C1View).GetChildren(includeSelf, recursive))
+            foreach (var child in c1View.GetChildren(includeSelf, recursive))
                 yield return child;
         }
     }

@@ -18,16 +18,14 @@ namespace C1.Blazor.Core
         /// </summary>
         public static bool IsMatchWord(MatchCollection matches, string query)
         {
-            var isMatchWord = false;
             foreach (Match m in matches)
             {
                 if (m.Value.Equals(query))
                 {
-                    isMatchWord = true;
-                    return isMatchWord;
+                    return true;
                 }
             }
-            return isMatchWord;
+            return false;
         }
     }
 }
