@@ -490,27 +490,27 @@ namespace C1.Blazor.ListView
             bool shift = e.IsShiftPressed();
             bool ctrl = e.IsCtrlPressed();
             int pageItem = (int)Math.Floor(ScrollViewer.ViewportHeight / ItemHeight);
-            if (key == "ArrowDown")
+            if (key == KeyboardEx.Down)
             {
                 await Navigate(1, shift, ctrl);
             }
-            else if (key == "ArrowUp")
+            else if (key == KeyboardEx.Up)
             {
                 await Navigate(-1, shift, ctrl);
             }
-            else if (key == "Home")
+            else if (key == KeyboardEx.Home)
             {
                 await Navigate(-1, shift, true);
             }
-            else if (key == "End")
+            else if (key == KeyboardEx.End)
             {
                 await Navigate(1, shift, true);
             }
-            else if (key == "PageUp")
+            else if (key == KeyboardEx.PageUp)
             {
                 await Navigate(-pageItem, shift, false);
             }
-            else if (key == "PageDown")
+            else if (key == KeyboardEx.PageDown)
             {
                 await Navigate(pageItem, shift, false);
             }
